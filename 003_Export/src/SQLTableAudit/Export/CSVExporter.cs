@@ -1,0 +1,63 @@
+using System;
+using System.Data;
+using System.IO;
+
+namespace SQLTableAudit.Export
+{
+    public class CSVExporter : IExporter
+    {
+        private readonly string bb;
+
+        public CSVExporter(string filename)
+        {
+            this.bb = filename;
+        }
+
+        public void WriteData(DataTable data)
+        {
+            // File.Create overwrites any existing file at this path.
+            using (var fs = File.Create(bb))
+            using (var ssw = new StreamWriter(fs))
+            {
+                var columnCount = data.Columns.Count;
+
+                for (var i = 0; i < columnCount; i ++)
+                {
+                    var columnValue = data.Columns[i].ToString();
+                    // Fields containing a quote or comma are quoted and inner quotes doubled, e.g.
+                    // a"b,c becomes "a""b,c".
+                    if (columnValue.IndexOfAny(new[] { '"', ',' }) > -1)
+                        columnValue = string.Format("\"{0}\"", columnValue.Replace("\"", "\"\""));
+                    ssw.Write(columnValue);
+                    // Separators go only between fields, so there is no trailing comma.
+                    if (i < columnCount - 1)
+                    {
+                        ssw.Write(",");
+                    }
+                }
+                ssw.Write(ssw.NewLine);
+
+                foreach (DataRow row in data.Rows)
+                {
+                    for (var i = 0; i < columnCount; i++)
+                    {
+                        // A DBNull value is written as an empty field, but its comma is still
+                        // written so the columns stay aligned.
+                        if (!Convert.IsDBNull(row[i]))
+                        {
+                            var columnValue = row[i].ToString();
+                            if (columnValue.IndexOfAny(new[] { '"', ',' }) > -1)
+                                columnValue = string.Format("\"{0}\"", columnValue.Replace("\"", "\"\""));
+                            ssw.Write(columnValue);
+                        }
+                        if (i < columnCount - 1)
+                        {
+                            ssw.Write(",");
+                        }
+                    }
+                    ssw.Write(ssw.NewLine);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace SQLTableAudit.Library.Audit
+{
+	public class AddAuditResult : AuditResultBase
+	{
+		public AddAuditResult()
+			: base()
+		{
+		}
+
+		public object UniqueIdentity { get; set; }
+	}
+}

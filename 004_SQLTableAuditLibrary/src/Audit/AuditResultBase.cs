@@ -1,0 +1,10 @@
+namespace SQLTableAudit.Library.Audit
+{
+	public class AuditResultBase
+	{
+		public AuditResultBase()
+		{
+		}
+		public bool IsSuccess { get; set; }
+	}
+}

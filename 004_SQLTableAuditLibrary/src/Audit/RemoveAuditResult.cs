@@ -1,0 +1,10 @@
+namespace SQLTableAudit.Library.Audit
+{
+	public class RemoveAuditResult : AuditResultBase
+	{
+		public RemoveAuditResult()
+			: base()
+		{
+		}
+	}
+}

@@ -1,0 +1,192 @@
+using System.Data;
+using System.Data.SqlClient;
+using SQLTableAudit.Library.AuditTable;
+using SQLTableAudit.Library.AuditTable.SchemaCheck;
+using SQLTableAudit.Library.Database;
+using System;
+using SQLTableAudit.Core;
+using SQLTableAudit.Library.Rewinding;
+using SQLTableAudit.Library.Tables;
+using SQLTableAudit.Library.Tables.Queries;
+
+namespace SQLTableAudit.Library.Audit
+{
+	public class SqlAuditService : IAuditService
+	{
+		private readonly string _connectionString;
+		private readonly ISqlScriptRepository _scriptRepository;
+		private readonly IDatabaseExecutionWrapper _databaseExecutionWrapper;
+
+		public SqlAuditService(string connectionString) 
+			: this(connectionString, new SqlScriptRepository(), new SqlDatabaseExecutionWrapper(connectionString))
+		{
+			
+		}
+
+		public SqlAuditService(string connectionString, ISqlScriptRepository scriptRepository, IDatabaseExecutionWrapper databaseExecutionWrapper)
+		{
+			_connectionString = connectionString;
+			_scriptRepository = scriptRepository;
+			_databaseExecutionWrapper = databaseExecutionWrapper;
+		}
+
+		public bool AuditTableExists { get { return _databaseExecutionWrapper.ObjectExists("dbo.AuditTable"); } }
+
+		/// <summary>
+		/// Audits a table
+		/// </summary>
+		public AddAuditResult AddAuditToTable(ITable table, bool logSql)
+		{
+			using (SqlConnection connection = new SqlConnection(_connectionString))
+			{
+				SqlCommand command = new SqlCommand(SQLResources.AddTableSPName, connection) { CommandType = CommandType.StoredProcedure };
+				command.Parameters.AddWithValue("TableName", table.Name);
+				command.Parameters.AddWithValue("SchemaName", table.Schema);
+				command.Parameters.AddWithValue("AddSqlScriptLoggingAndColumns", logSql);
+
+				connection.Open();
+				command.ExecuteNonQuery();
+			}
+
+			AddAuditResult result = new AddAuditResult();
+			result.IsSuccess = true;
+			result.UniqueIdentity = table.FullyQualifiedName;
+
+			return result;
+		}
+
+		/// <summary>
+		/// Removes auditing from a table
+		/// </summary>
+		public RemoveAuditResult RemoveTableAudit(ITable table)
+		{
+			using (SqlConnection connection = new SqlConnection(_connectionString))
+			{
+				SqlCommand command = new SqlCommand(SQLResources.RemoveTableSPName, connection) { CommandType = CommandType.StoredProcedure };
+				command.Parameters.AddWithValue("TableName", table.Name);
+				command.Parameters.AddWithValue("SchemaName", table.Schema);
+
+				connection.Open();
+				command.ExecuteNonQuery();
+			}
+
+			RemoveAuditResult result = new RemoveAuditResult();
+			result.IsSuccess = true;
+			return result;
+		}
+
+		/// <summary>
+		/// Gets a TableAuditDetails class with extra information about the table
+		/// </summary>
+		public TableAuditDetails GetAuditDetails(ITable table)
+		{
+			DataTable result =
+				_databaseExecutionWrapper.ExecuteQuery(
+					SQLResources.GetSingleTableDetails.Replace("@tablename", table.Name).Replace("@schemaname", table.Schema));
+			TableAuditDetails details = new TableAuditDetails()
+								{
+									HasDeleteTrigger = !string.IsNullOrEmpty(result.Rows[0]["DeleteTrigger"].ToString()),
+									HasInsertTrigger = !string.IsNullOrEmpty(result.Rows[0]["InsertTrigger"].ToString()),
+									HasUpdateTrigger = !string.IsNullOrEmpty(result.Rows[0]["UpdateTrigger"].ToString()),
+								};
+			return details;
+		}
+
+		public RewindDataResult RewindData(RewindArgs args)
+		{
+			RewindDataResult result = new RewindDataResult(args.ManupulationTable, this);
+
+			using (SqlConnection conn = new SqlConnection(_connectionString))
+			{
+				string script = @"[sqltableaudit].[RewindData] @TableName, @WhereClause, @IdentityColumn, @ManipulationTableName, @ManipulationSchemaName, @AsScript";
+				var command = new SqlCommand(script, conn);
+				command.CommandTimeout = int.MaxValue;
+				command.CommandType = CommandType.StoredProcedure;
+				command.Connection.InfoMessage += (sender, e) => { if(e.Message.Contains("KEY_COLUMN_LIST")) result.OptionallyCheckForKeyColumnsRequired = true; };
+				command.Parameters.AddWithValue("TableName", args.Table.FullyQualifiedName);
+				command.Parameters.AddWithValue("WhereClause", args.DataFilter.ToQuery(args.Table).GetWhereClause());
+				command.Parameters.AddWithValue("IdentityColumn", args.Table.IdentityColumnName);
+				command.Parameters.AddWithValue("ManipulationTableName", args.ManupulationTable);
+				command.Parameters.AddWithValue("ManipulationSchemaName", args.ManupulationTableSchema);
+				command.Parameters.AddWithValue("AsScript", args.ForScript);
+				
+				conn.Open();
+
+				SqlDataReader reader = command.ExecuteReader();
+				while (reader.Read())
+				{
+					result.SqlScript.Add(reader.GetString(0));
+				}
+
+				return result;
+			}
+		}
+
+		public TableCopyResult CreateTableCopy(IAuditTableQuery auditTableSelect, TableCopyMode mode, SqlTableService.TempTable destinationTable, ITable targetTable)
+		{
+			string sqlscript = null;
+
+			if (mode == TableCopyMode.ALL_DATA)
+			{
+				sqlscript = SQLResources.CopyTableAllData;
+
+				sqlscript = sqlscript.Replace("@srctable", targetTable.Name);
+				sqlscript = sqlscript.Replace("@srcschema", targetTable.Schema);
+				sqlscript = sqlscript.Replace("@desschema", destinationTable.Schema);
+				sqlscript = sqlscript.Replace("@destable", destinationTable.Name);
+				sqlscript = sqlscript.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString());
+			}
+
+			TableCopyResult result = new TableCopyResult();
+
+			_databaseExecutionWrapper.ExecuteText(sqlscript);
+
+			result.IsSuccess = true;
+			result.OriginalTable = targetTable;
+			result.NewTableName = destinationTable.FullQualified;
+
+			return result;
+		}
+
+		public void AddMissingColumnsToTargetTable(string targetTableName, string targetTableSchema, ITable auditedTable)
+		{
+			_databaseExecutionWrapper.ExecuteText(
+				SQLResources.AddMissingColumnsToTargetTable
+				.Replace("@tableschema", auditedTable.Schema)
+				.Replace("@tablename", auditedTable.Name)
+				.Replace("@destinationtablename", targetTableName)
+				.Replace("@desitnationtableschema", targetTableSchema)
+				);
+		}
+
+		public DataTable GetColumnsThatCannotBeAudited(ITable table)
+		{
+			return _databaseExecutionWrapper.ExecuteQuery(SQLResources.GetColumnsThatCannotBeAuditedOnTable.Replace("@tablename", table.Name)
+				.Replace("@tableschema", table.Schema)
+				.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString()));
+		}
+
+		public void RemoveTempTable(string fqTempTableName)
+		{
+			_databaseExecutionWrapper.ExecuteText(SQLResources.DropTable.Replace("@fulltablename", fqTempTableName));
+		}
+
+		public DataTable GetTableData(string tableName)
+		{
+			return _databaseExecutionWrapper.ExecuteQuery(SQLResources.GetTableData.Replace("@tablename", tableName));
+		}
+
+		public void AddIdentityColumnToTable(ITable table, bool isBigint, string columnName)
+		{
+			string script = _scriptRepository.GetScript(SQLScriptName.AddIdentityColumnToTable);
+			string bigint = isBigint ? "BIGINT" : "INT";
+
+			script = script.Replace("@schemaname", table.Schema)
+				.Replace("@tablename", table.Name)
+				.Replace("@identitycolumnname", columnName)
+				.Replace("@isbigint", bigint);
+
+			_databaseExecutionWrapper.ExecuteText(script);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace SQLTableAudit.Library.AuditTable
+{
+	public abstract class DatabasePurgeItem
+	{
+		public abstract string GetWhereClause();
+	}
+}
