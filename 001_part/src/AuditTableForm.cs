@@ -14,6 +14,7 @@ using SQLTableAudit.Library.DataBaseInstall.Other;
 using SQLTableAudit.Library.DataBaseInstall.StoredProcedures;
 using SQLTableAudit.Library.DataBaseInstall.Tables;
 using SQLTableAudit.Library.Tables;
+using Server = SQLTableAudit.Library.Server;
 
 public sealed partial class AuditTableForm : BaseForm
 {
@@ -85,6 +86,8 @@ public sealed partial class AuditTableForm : BaseForm
             installer.Add(new AuditTable());
             installer.Add(new TableAuditGetConvertSQLFunction());
             installer.Add(new StoredProceduresAudit());
+            installer.Add(new RewindFunctions());
+            installer.Add(new StoredProceduresRewind());
             // This version check goes through the table's parent database, while Load checks
             // _database.Server.
             if (_table.ParentDatabase.Server.GetSqlVersion() != Server.SqlVersion.SqlServer2000)
@@ -408,5 +411,14 @@ public sealed partial class AuditTableForm : BaseForm
     private sealed partial class NameCollector
     {
         public string Names;
+
+        /// <summary>
+        /// Appends the row's first column, the column's name, and the separator that
+        /// FormatColumnNames cuts from the end.
+        /// </summary>
+        public void AddRow(DataRow row)
+        {
+            Names += row[0] + StringResources.GetString(1211886276);
+        }
     }
 }

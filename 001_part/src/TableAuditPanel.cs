@@ -71,7 +71,7 @@ public sealed class TableAuditPanel : UserControl, IToggleable
 			return;
 		}
 
-		TaskRunner.cs<List<Column>>(this,
+		TaskRunner.Run<List<Column>>(this,
 									() => _tableService.GetTableColumns(Table.ParentDatabase, Table),
 									task =>
 									{

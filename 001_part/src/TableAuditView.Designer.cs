@@ -118,7 +118,7 @@ public sealed partial class TableAuditView
         _retrieved = DateTime.Now;
         if (_audit_details == null || _audit_details.IsCompleted)
         {
-            _audit_details = TaskRunner.cs<DataTable>(this, context.rr, this.AuditDetailsSucceeded);
+            _audit_details = TaskRunner.Run<DataTable>(this, context.rr, this.AuditDetailsSucceeded);
         }
 
         if (Convert.ToBoolean(rowOperation[StringResources.aic(1211884106)]))
@@ -131,7 +131,7 @@ public sealed partial class TableAuditView
             this.tbxChanges.Text = MessageResources.ago();
             if (_audit_changes == null || _audit_changes.IsCompleted)
             {
-                _audit_changes = TaskRunner.cs<string>(this, context.ajv, this.AuditChangesSucceeded);
+                _audit_changes = TaskRunner.Run<string>(this, context.ajv, this.AuditChangesSucceeded);
             }
         }
         else
@@ -145,6 +145,18 @@ public sealed partial class TableAuditView
     /// </summary>
     public void ResetView()
     {
+        foreach (var box in new[] { operationId, captureTime, operationType, operatedBy, operatingHost, audittableCustomer, esdsTableName, stretchOffloadState })
+        {
+            box.Text = MessageResources.agp();
+        }
+
+        this.dgvOperationDetails.DataSource = null;
+        this.tbxChanges.Text = string.Empty;
+        this.tabControl1.TabPages.Remove(this.tabChanges);
+        _operationKey = null;
+        _source = null;
+        _table = null;
+        _retrieved = null;
     }
 
     /// <summary>

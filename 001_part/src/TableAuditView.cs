@@ -60,5 +60,21 @@ public sealed partial class TableAuditView : UserControl
         /// even when nothing loads.
         /// </summary>
         public TableAuditView Owner;
+
+        /// <summary>
+        /// The changed columns of the operation being loaded: name, old value, new value.
+        /// </summary>
+        public DataTable rr()
+        {
+            return Provider.GetDataForOperation(_operationKey.ToString(), _table);
+        }
+
+        /// <summary>
+        /// The operation's logged SQL.
+        /// </summary>
+        public string ajv()
+        {
+            return Provider.GetSqlForOperation(_operationKey.ToString(), _table);
+        }
     }
 }

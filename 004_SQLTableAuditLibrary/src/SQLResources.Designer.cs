@@ -78,6 +78,14 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string AuditTableDelete
+        {
+            get
+            {
+                return ResourceManager.GetString("AuditTableDelete", resourceCulture);
+            }
+        }
+
         public static string AuditTableGetDistinctApplicationName
         {
             get
@@ -107,6 +115,14 @@ namespace SQLTableAudit.Library
             get
             {
                 return ResourceManager.GetString("AuditTableGetDistinctUserName", resourceCulture);
+            }
+        }
+
+        public static string AuditTableNameText
+        {
+            get
+            {
+                return ResourceManager.GetString("AuditTableNameText", resourceCulture);
             }
         }
 
@@ -198,6 +214,14 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string GetAllDatabases
+        {
+            get
+            {
+                return ResourceManager.GetString("GetAllDatabases", resourceCulture);
+            }
+        }
+
         public static string GetAllSchemas
         {
             get
@@ -278,11 +302,43 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string HeaderTextReplace
+        {
+            get
+            {
+                return ResourceManager.GetString("HeaderTextReplace", resourceCulture);
+            }
+        }
+
+        public static string NonAuditingTableDataTypesReplace
+        {
+            get
+            {
+                return ResourceManager.GetString("NonAuditingTableDataTypesReplace", resourceCulture);
+            }
+        }
+
         public static string ObjectExistsSQL
         {
             get
             {
                 return ResourceManager.GetString("ObjectExistsSQL", resourceCulture);
+            }
+        }
+
+        public static string ObjectNameReplace
+        {
+            get
+            {
+                return ResourceManager.GetString("ObjectNameReplace", resourceCulture);
+            }
+        }
+
+        public static string ObjectTypeReplace
+        {
+            get
+            {
+                return ResourceManager.GetString("ObjectTypeReplace", resourceCulture);
             }
         }
 
@@ -342,11 +398,27 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string RewindSQLFunctionDeleteName
+        {
+            get
+            {
+                return ResourceManager.GetString("RewindSQLFunctionDeleteName", resourceCulture);
+            }
+        }
+
         public static string RewindSQLFunctionFormatColumnInput
         {
             get
             {
                 return ResourceManager.GetString("RewindSQLFunctionFormatColumnInput", resourceCulture);
+            }
+        }
+
+        public static string RewindSQLFunctionFormatColumnName
+        {
+            get
+            {
+                return ResourceManager.GetString("RewindSQLFunctionFormatColumnName", resourceCulture);
             }
         }
 
@@ -358,11 +430,27 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string RewindSQLFunctionInsertName
+        {
+            get
+            {
+                return ResourceManager.GetString("RewindSQLFunctionInsertName", resourceCulture);
+            }
+        }
+
         public static string RewindSQLFunctionUpdate
         {
             get
             {
                 return ResourceManager.GetString("RewindSQLFunctionUpdate", resourceCulture);
+            }
+        }
+
+        public static string RewindSQLFunctionUpdateName
+        {
+            get
+            {
+                return ResourceManager.GetString("RewindSQLFunctionUpdateName", resourceCulture);
             }
         }
 
@@ -422,6 +510,14 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string TableAuditGetConvertSQLName
+        {
+            get
+            {
+                return ResourceManager.GetString("TableAuditGetConvertSQLName", resourceCulture);
+            }
+        }
+
         public static string TableAuditGetConvertSQLRemove
         {
             get
@@ -446,11 +542,51 @@ namespace SQLTableAudit.Library
             }
         }
 
+        public static string TableAuditSchemaTriggerExists
+        {
+            get
+            {
+                return ResourceManager.GetString("TableAuditSchemaTriggerExists", resourceCulture);
+            }
+        }
+
         public static string TableAuditSelectColumnData
         {
             get
             {
                 return ResourceManager.GetString("TableAuditSelectColumnData", resourceCulture);
+            }
+        }
+
+        public static string ValueOrRecordReplaceText
+        {
+            get
+            {
+                return ResourceManager.GetString("ValueOrRecordReplaceText", resourceCulture);
+            }
+        }
+
+        public static string VersionColumnName
+        {
+            get
+            {
+                return ResourceManager.GetString("VersionColumnName", resourceCulture);
+            }
+        }
+
+        public static string VersionReplace
+        {
+            get
+            {
+                return ResourceManager.GetString("VersionReplace", resourceCulture);
+            }
+        }
+
+        public static string VersionStampFailureMsg
+        {
+            get
+            {
+                return ResourceManager.GetString("VersionStampFailureMsg", resourceCulture);
             }
         }
     }

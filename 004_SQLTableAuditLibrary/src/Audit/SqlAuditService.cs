@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 using SQLTableAudit.Library.AuditTable;
-using SQLTableAudit.Library.AuditTable.SchemaCheck;
 using SQLTableAudit.Library.Database;
 using System;
 using SQLTableAudit.Core;
@@ -30,7 +29,7 @@ namespace SQLTableAudit.Library.Audit
 			_databaseExecutionWrapper = databaseExecutionWrapper;
 		}
 
-		public bool AuditTableExists { get { return _databaseExecutionWrapper.ObjectExists("dbo.AuditTable"); } }
+		public bool AuditTableExists { get { return _databaseExecutionWrapper.ObjectExists(DataBaseInstall.Tables.AuditTable.AuditTableName); } }
 
 		/// <summary>
 		/// Audits a table
@@ -101,7 +100,7 @@ namespace SQLTableAudit.Library.Audit
 				string script = @"[sqltableaudit].[RewindData] @TableName, @WhereClause, @IdentityColumn, @ManipulationTableName, @ManipulationSchemaName, @AsScript";
 				var command = new SqlCommand(script, conn);
 				command.CommandTimeout = int.MaxValue;
-				command.CommandType = CommandType.StoredProcedure;
+				command.CommandType = CommandType.Text;
 				command.Connection.InfoMessage += (sender, e) => { if(e.Message.Contains("KEY_COLUMN_LIST")) result.OptionallyCheckForKeyColumnsRequired = true; };
 				command.Parameters.AddWithValue("TableName", args.Table.FullyQualifiedName);
 				command.Parameters.AddWithValue("WhereClause", args.DataFilter.ToQuery(args.Table).GetWhereClause());
@@ -124,17 +123,19 @@ namespace SQLTableAudit.Library.Audit
 
 		public TableCopyResult CreateTableCopy(IAuditTableQuery auditTableSelect, TableCopyMode mode, SqlTableService.TempTable destinationTable, ITable targetTable)
 		{
-			string sqlscript = null;
+			string sqlscript = mode == TableCopyMode.ALL_DATA ? SQLResources.CopyTableAllData : SQLResources.CopyTableAffectedData;
 
-			if (mode == TableCopyMode.ALL_DATA)
+			sqlscript = sqlscript.Replace("@srctable", targetTable.Name);
+			sqlscript = sqlscript.Replace("@srcschema", targetTable.Schema);
+			sqlscript = sqlscript.Replace("@desschema", destinationTable.Schema);
+			sqlscript = sqlscript.Replace("@destable", destinationTable.Name);
+			sqlscript = sqlscript.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString());
+
+			if (mode == TableCopyMode.AFFECTED_DATA)
 			{
-				sqlscript = SQLResources.CopyTableAllData;
-
-				sqlscript = sqlscript.Replace("@srctable", targetTable.Name);
-				sqlscript = sqlscript.Replace("@srcschema", targetTable.Schema);
-				sqlscript = sqlscript.Replace("@desschema", destinationTable.Schema);
-				sqlscript = sqlscript.Replace("@destable", destinationTable.Name);
-				sqlscript = sqlscript.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString());
+				// The key select carries the user's filter values, so it goes in last.
+				sqlscript = sqlscript.Replace("@identitycolumn", targetTable.IdentityColumnName)
+					.Replace("@primarykeyselect", auditTableSelect.PrimaryKeySelect());
 			}
 
 			TableCopyResult result = new TableCopyResult();
@@ -178,7 +179,7 @@ namespace SQLTableAudit.Library.Audit
 
 		public void AddIdentityColumnToTable(ITable table, bool isBigint, string columnName)
 		{
-			string script = _scriptRepository.GetScript(SQLScriptName.AddIdentityColumnToTable);
+			string script = _scriptRepository.GetScript(DbObjectTemplates.Scripts.Tables.AddIdentity);
 			string bigint = isBigint ? "BIGINT" : "INT";
 
 			script = script.Replace("@schemaname", table.Schema)

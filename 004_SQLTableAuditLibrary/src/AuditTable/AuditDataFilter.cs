@@ -2,6 +2,8 @@
 
 using System;
 using System.Collections.Generic;
+using SQLTableAudit.Library.Tables;
+using SQLTableAudit.Library.Tables.Queries;
 
 #endregion
 
@@ -38,5 +40,23 @@ namespace SQLTableAudit.Library.AuditTable
 		public List<string> SelectedOperations { get; set; }
 
 		#endregion
+
+		/// <summary>
+		/// Each field goes to the query's filter of the same name.
+		/// </summary>
+		public IAuditTableQuery ToQuery(ITable table)
+		{
+			return new AuditTableQuery(table)
+				.DateTimeFilter(Start, End)
+				.OperationFilter(Inserts, Updates, Deletes)
+				.IdentityFilter(Identity)
+				.OldValueFilter(OldValue)
+				.NewValueFilter(NewValue)
+				.ColumnFilter(ColumnName)
+				.UserNameFilter(UserName)
+				.ApplicationFilter(Application)
+				.HostNameFilter(HostName)
+				.SelectedOperations(SelectedOperations);
+		}
 	}
 }

@@ -29,6 +29,12 @@ namespace SQLTableAudit.Library.Rewinding
         public List<string> SqlScript { get; set; }
 
         /// <summary>
+        /// Set when the rewind procedure reported KEY_COLUMN_LIST: the rows cannot be matched by
+        /// the identity column alone.
+        /// </summary>
+        public bool OptionallyCheckForKeyColumnsRequired { get; set; }
+
+        /// <summary>
         /// Reads the current contents of the named table on each call, so results reflect later
         /// changes to that table.
         /// </summary>

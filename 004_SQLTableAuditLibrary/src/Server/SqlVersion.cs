@@ -11,6 +11,12 @@ namespace SQLTableAudit.Library.Server
 
         s2012,
 
-        sAzure
+        sAzure,
+
+        /// <summary>
+        /// Has no DDL triggers; GetSqlVersion does not report it, as the tool runs on 2005 and
+        /// later only.
+        /// </summary>
+        SqlServer2000
     }
 }

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using SQLTableAudit.Library.Database;
+using SQLTableAudit.Library.Helpers;
+using SQLTableAudit.Library.Tables;
+
+namespace SQLTableAudit.Library.AuditTable
+{
+    /// <summary>
+    /// Reads and purges the audit table of one database. Values go into the SQL texts as literals
+    /// escaped by SqlCleaner; a query's where clause goes in as the query gives it.
+    /// </summary>
+    public partial class SqlAuditTableProvider
+    {
+        public SqlAuditTableProvider(string connectionString)
+        {
+            ExecutionWrapper = new SqlDatabaseExecutionWrapper(connectionString);
+        }
+
+        public IDatabaseExecutionWrapper ExecutionWrapper { get; set; }
+
+        public IEnumerable<string> GetDistinctHostNames(IDatabase selectedTableDatabase, ITable selectedTable)
+        {
+            return GetDistinctComputerNameColumn(null);
+        }
+
+        public IEnumerable<string> GetDistinctApplicationName(IDatabase selectedTableDatabase, ITable selectedTable)
+        {
+            return GetDistinctHostNameColumn(null);
+        }
+
+        public IEnumerable<string> GetDistinctUserNames(IDatabase selectedTableDatabase, ITable selectedTable)
+        {
+            return GetDistinctUserNameColumn(null);
+        }
+
+        public IEnumerable<string> GetDistinctColumnNames(IDatabase selectedTableDatabase, ITable selectedTable)
+        {
+            return GetDistinctEntityHostNameColumn(null);
+        }
+
+        /// <summary>
+        /// One row per operation, newest first.
+        /// </summary>
+        public DataTable GetGroupedAuditData(IAuditTableQuery query, int amountToShow)
+        {
+            return ExecutionWrapper.ExecuteQuery(SQLResources.TableAuditDataGrouped
+                .Replace("@top", amountToShow.ToString(CultureInfo.InvariantCulture))
+                .Replace("@whereclause", query.GetWhereClause()));
+        }
+
+        /// <summary>
+        /// The same grouping; the query decides the tables, and one built without a table covers
+        /// the whole database.
+        /// </summary>
+        public DataTable GetGroupedAuditDataForDatabase(IAuditTableQuery query, int amountToShow)
+        {
+            return GetGroupedAuditData(query, amountToShow);
+        }
+
+        public int GetMatchingOperationCount(IAuditTableQuery query)
+        {
+            return Convert.ToInt32(ExecutionWrapper.ExecuteQuery(
+                SQLResources.TableAuditDataCount.Replace("@whereclause", query.GetWhereClause())).Rows[0][0]);
+        }
+
+        public DataTable GetDataForOperation(string operationIdentifier, ITable dbTable)
+        {
+            return GetDataForOperation(operationIdentifier, dbTable.FullyQualifiedName);
+        }
+
+        /// <summary>
+        /// Columns: column name, old value, new value.
+        /// </summary>
+        public DataTable GetDataForOperation(string operationIdentifier, string dbTable)
+        {
+            return ExecutionWrapper.ExecuteQuery(ForOperation(SQLResources.TableAuditSelectColumnData, operationIdentifier, dbTable));
+        }
+
+        /// <summary>
+        /// Empty when the operation's SQL was not logged.
+        /// </summary>
+        public string GetSqlForOperation(string operationIdentifier, ITable dbTable)
+        {
+            DataTable sql = ExecutionWrapper.ExecuteQuery(ForOperation(SQLResources.GetOperationSQL, operationIdentifier, dbTable.FullyQualifiedName));
+            return sql.Rows.Count == 0 ? string.Empty : sql.Rows[0][0].ToString();
+        }
+
+        public void ClearEventsForTable(ITable dbTable)
+        {
+            ExecutionWrapper.ExecuteText(SQLResources.DeleteEventsForTable
+                .Replace("@tablename", SqlCleaner.GetCleanedClauseValue(dbTable.FullyQualifiedName)));
+        }
+
+        public void ClearAllOperations()
+        {
+            ExecutionWrapper.ExecuteText(SQLResources.AuditTableRemove);
+        }
+
+        /// <summary>
+        /// Each batch removes whole operations and returns how many; the callback gets the share
+        /// of the operations counted at the start that is gone, in percent.
+        /// </summary>
+        public void ClearOperations(IAuditTableQuery query, Action<decimal> percentageReceived)
+        {
+            int total = GetMatchingOperationCount(query);
+            int purged = 0;
+            int batch;
+            string purge = SQLResources.TableAuditPurgeBatched.Replace("@whereclause", query.GetWhereClause());
+            while ((batch = Convert.ToInt32(ExecutionWrapper.ExecuteQuery(purge).Rows[0][0])) > 0)
+            {
+                purged += batch;
+                percentageReceived(100m * purged / Math.Max(total, purged));
+            }
+        }
+
+        private static string ForOperation(string sql, string operationIdentifier, string tableName)
+        {
+            return sql.Replace("@operationidentifier", SqlCleaner.GetCleanedClauseValue(operationIdentifier))
+                .Replace("@tablename", SqlCleaner.GetCleanedClauseValue(tableName));
+        }
+    }
+}
