@@ -1,0 +1,2 @@
+/*{Header}*/
+ALTER TABLE [@schemaname].[@tablename] ADD [@identitycolumnname] @isbigint IDENTITY(1, 1) NOT NULL;
