@@ -76,7 +76,8 @@ namespace SQLTableAudit.Library.Tables.Queries
 
         public IAuditTableQuery OperationIdentifierFilter(string value)
         {
-            return AddEquals("CONVERT(nvarchar(36), [UniqueIdentifier])", value);
+            // SQL Server writes a uniqueidentifier in upper case, .NET in lower case.
+            return AddEquals("CONVERT(nvarchar(36), [UniqueIdentifier])", value == null ? null : value.ToUpperInvariant());
         }
 
         public IAuditTableQuery UserNameFilter(string value)
@@ -98,7 +99,7 @@ namespace SQLTableAudit.Library.Tables.Queries
         {
             if (list != null && list.Count > 0)
             {
-                _conditions.Add("CONVERT(nvarchar(36), [UniqueIdentifier]) IN (" + string.Join(", ", list.Select(Literal)) + ")");
+                _conditions.Add("CONVERT(nvarchar(36), [UniqueIdentifier]) IN (" + string.Join(", ", list.Select(id => Literal(id.ToUpperInvariant()))) + ")");
             }
             return this;
         }
