@@ -95,3 +95,40 @@ internal static class Sql
         Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
     }
 }
+
+/// <summary>
+/// Hands out the tables and columns it was given; GetAllTables counts its calls and returns a
+/// new list each time.
+/// </summary>
+internal sealed class TestTableService : ITableService
+{
+    public Func<IDatabase, List<ITable>> Tables = database => new List<ITable>();
+    public List<Column> Columns = new List<Column>();
+    public int TableReads;
+
+    public List<ITable> GetAuditedTables(IDatabase db) { throw new NotSupportedException(); }
+    public List<ITable> GetAllTables(IDatabase db) { TableReads++; return Tables(db); }
+    public List<string> GetAllSchemas(IDatabase db) { throw new NotSupportedException(); }
+    public List<Column> GetTableColumns(IDatabase db, ITable table) { return Columns; }
+}
+
+internal static class Ui
+{
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+    }
+
+    /// <summary>
+    /// Runs the message loop until the condition holds or the seconds have gone.
+    /// </summary>
+    public static void PumpUntil(Func<bool> condition, double seconds = 10)
+    {
+        var until = DateTime.Now.AddSeconds(seconds);
+        while (!condition() && DateTime.Now < until)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+}

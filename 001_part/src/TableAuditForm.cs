@@ -20,6 +20,7 @@ public sealed class TableAuditForm : BaseForm
 
     private readonly IDatabase database;
     private readonly ITable table;
+    private readonly ITableService tableService;
 
     private System.ComponentModel.IContainer components = null;
     private Label detailsLabel;
@@ -58,10 +59,22 @@ public sealed class TableAuditForm : BaseForm
     /// <param name="table">The table containing the identity column.</param>
     /// <param name="database">The database containing the table.</param>
     public TableAuditForm(ITable table, IDatabase database)
+        : this(table, database, new SqlTableService())
+    {
+    }
+
+    /// <summary>
+    ///     Instantiates a new instance of the <see cref="TableAuditForm" /> class.
+    /// </summary>
+    /// <param name="table">The table containing the identity column.</param>
+    /// <param name="database">The database containing the table.</param>
+    /// <param name="tableService">Reads the table's columns for the proposed name.</param>
+    public TableAuditForm(ITable table, IDatabase database, ITableService tableService)
         : this()
     {
         this.table = table;
         this.database = database;
+        this.tableService = tableService;
     }
 
     /// <summary>
@@ -82,9 +95,7 @@ public sealed class TableAuditForm : BaseForm
         this.databaseLabel.Text = this.database.Name;
         this.tableLabel.Text = this.table.FullyQualifiedName;
 
-        var tableService = new SqlTableService();
-
-        var columnList = tableService.GetTableColumns(this.database, this.table);
+        var columnList = this.tableService.GetTableColumns(this.database, this.table);
 
         var columnName = Settings.Default.IdentityColumnName;
         var i = 1;

@@ -15,7 +15,19 @@ public static class TaskRunner
     public static Task<T> Run<T>(Control owner, Func<T> work, Action<Task<T>> done)
     {
         var task = Task.Factory.StartNew(work);
-        task.ContinueWith(finished => owner.BeginInvoke(done, finished));
+        task.ContinueWith(finished => owner.BeginInvoke((Action)(() =>
+        {
+            // Mono would keep the exception for an EndInvoke that nobody calls; this shows it
+            // as the message loop shows its own on both runtimes.
+            try
+            {
+                done(finished);
+            }
+            catch (Exception ex)
+            {
+                Application.OnThreadException(ex);
+            }
+        })));
         return task;
     }
 
