@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SQLTableAudit.Core;
 using SQLTableAudit.Library;
@@ -20,6 +21,11 @@ public static class AppStartup
     public static void Main(string[] args)
     {
         Application.EnableVisualStyles();
+        // An error that reaches the message loop, such as a lost server in a background load, is
+        // shown like the others; a task's error comes wrapped. It is shown once the handler has
+        // returned, since mono ends the program on an error raised while a handler runs.
+        Application.ThreadException += (sender, e) => SynchronizationContext.Current.Post(
+            state => ShowError(e.Exception is AggregateException ? e.Exception.InnerException : e.Exception), null);
         // The trial form decides whether the program goes on: it closes with OK after a
         // registration or a "no thanks", and with Cancel when its window is closed.
         if (!Settings.Default.TrialRegistered && new TrialRegistrationForm().ShowDialog() != DialogResult.OK)

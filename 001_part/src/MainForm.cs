@@ -18,7 +18,7 @@ public sealed class MainForm : BaseForm
     {
         _connections = connections;
         Text = "SQL Table Audit";
-        ClientSize = new Size(820, 600);
+        ClientSize = new Size(940, 600);
         Controls.Add(_tablesPanel);
         Controls.Add(_auditButton);
         _auditButton.Click += AuditTickedTables;
@@ -34,7 +34,9 @@ public sealed class MainForm : BaseForm
         }
         foreach (var table in _connections.Databases.SelectMany(database => database.Tables))
         {
-            _tablesPanel.Controls.Add(new TableAuditPanel(table, _connections));
+            // Mono's fonts scale a row's controls by 7/6 but not its MaximumSize, which would
+            // cut off the tick box; the row sizes itself to its controls instead.
+            _tablesPanel.Controls.Add(new TableAuditPanel(table, _connections) { MaximumSize = Size.Empty });
         }
     }
 
@@ -43,8 +45,15 @@ public sealed class MainForm : BaseForm
         var tables = _tablesPanel.Controls.OfType<TableAuditPanel>().Where(panel => panel.TableChecked).Select(panel => panel.Table).ToList();
         foreach (var table in tables)
         {
-            new AuditTableForm(table, table.ParentDatabase, RefreshTables).ShowDialog(this);
+            // Disposed here too: a dialog closed from its title bar does not dispose itself, and
+            // mono's finalizer would lay out its owner off the UI thread.
+            using (var dialog = new AuditTableForm(table, table.ParentDatabase, RefreshTables))
+            {
+                dialog.ShowDialog(this);
+            }
         }
+        // The dialog ends itself with Hide, after which mono leaves its owner disabled.
+        Enabled = true;
     }
 
     private void RefreshTables()
