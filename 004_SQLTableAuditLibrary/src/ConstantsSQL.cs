@@ -11,7 +11,7 @@ namespace SQLTableAudit.Library
         /// Comma separated, without spaces: text, ntext and image cannot be read in a trigger's
         /// inserted and deleted tables; the others cannot be stored as a sql_variant or compared.
         /// </summary>
-        public const string NonAuditingTableDataTypes = "text,ntext,image,xml,timestamp,geography,geometry,hierarchyid";
+        public const string NonAuditingTableDataTypes = "text,ntext,image,xml,timestamp,geography,geometry,hierarchyid,datetimeoffset";
 
         /// <summary>
         /// The same list as quoted literals for a SQL IN (...): 'text','ntext',...
