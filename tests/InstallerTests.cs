@@ -78,6 +78,7 @@ public class InstallerTests
         Assert.DoesNotContain(wrapper.Sent, sql => sql.Contains("sql_variant"));
         Assert.Contains("[NewValue] xml NULL", wrapper.Sent[0]);
         Assert.Contains(wrapper.Sent, sql => sql.Contains("SET @valueType = N'xml';"));
+        Assert.Contains(wrapper.Sent, sql => sql.Contains("AS [text()] FOR XML PATH"));
         wrapper.Sent.ForEach(Sql.AssertParses);
     }
 
