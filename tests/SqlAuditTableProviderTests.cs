@@ -46,7 +46,7 @@ public class SqlAuditTableProviderTests
     }
 
     [Fact]
-    public void AnOperationsChangesAndSqlAreReadByItsIdentifierAndTable()
+    public void AnOperationsChangesAndSqlAreReadByItsIdentifierAndTableAsParameters()
     {
         var table = Sql.Table("dbo", "O'Rders");
         _wrapper.Answer = sql => sql.Contains("[SqlScript]") ? RecordingWrapper.Rows("SqlScript") : RecordingWrapper.Rows("ColumnName", "Price");
@@ -56,7 +56,9 @@ public class SqlAuditTableProviderTests
 
         Assert.Equal("Price", changes.Rows[0][0]);
         Assert.Equal(string.Empty, script);
-        Assert.All(_wrapper.Sent, sql => Assert.Contains("= UPPER(N'ab''c') AND [TableName] = N'dbo.O''Rders'", sql));
+        Assert.Equal(new[] { "@OperationIdentifier=ab'c", "@TableName=dbo.O'Rders", "@OperationIdentifier=ab'c", "@TableName=dbo.O'Rders" }, _wrapper.Parameters);
+        Assert.All(_wrapper.Sent, sql => Assert.Contains("= UPPER(@OperationIdentifier) AND [TableName] = @TableName", sql));
+        Assert.All(_wrapper.Sent, sql => Assert.DoesNotContain("Rders", sql));
         _wrapper.Sent.ForEach(Sql.AssertParses);
     }
 
@@ -66,7 +68,8 @@ public class SqlAuditTableProviderTests
         _provider.ClearEventsForTable(Sql.Table("dbo", "O'Rders"));
         _provider.ClearAllOperations();
 
-        Assert.Equal(new[] { "DELETE FROM [dbo].[SQLTableAudit] WHERE [TableName] = N'dbo.O''Rders'", "DELETE FROM [dbo].[SQLTableAudit]" }, _wrapper.Sent);
+        Assert.Equal(new[] { "DELETE FROM [dbo].[SQLTableAudit] WHERE [TableName] = @TableName", "DELETE FROM [dbo].[SQLTableAudit]" }, _wrapper.Sent);
+        Assert.Equal(new[] { "@TableName=dbo.O'Rders" }, _wrapper.Parameters);
     }
 
     [Fact]

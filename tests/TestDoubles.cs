@@ -13,12 +13,13 @@ using SQLTableAudit.Library.Tables;
 using Xunit;
 
 /// <summary>
-/// Records what the code sends to the database; queries are answered by Answer (an empty table
-/// unless a test says otherwise) and existence by Exists.
+/// Records what the code sends to the database, and the parameters as "@name=value"; queries are
+/// answered by Answer (an empty table unless a test says otherwise) and existence by Exists.
 /// </summary>
 internal sealed class RecordingWrapper : IDatabaseExecutionWrapper
 {
     public readonly List<string> Sent = new List<string>();
+    public readonly List<string> Parameters = new List<string>();
     public Func<string, DataTable> Answer = sql => new DataTable();
     public Func<string, bool> Exists = name => false;
 
@@ -28,7 +29,9 @@ internal sealed class RecordingWrapper : IDatabaseExecutionWrapper
     public void DropSp(string spName) { Sent.Add("drop procedure " + spName); }
     public bool ObjectExists(string name) { return Exists(name); }
     public DataTable ExecuteQueryWithTimeout(string sqlCommand, int timeoutSeconds) { return ExecuteQuery(sqlCommand); }
-    public void ExecuteTextWithParams(string text, SqlParameter[] parameters) { Sent.Add(text); }
+    public void ExecuteTextWithParams(string text, SqlParameter[] parameters) { Sent.Add(text); Record(parameters); }
+    public DataTable ExecuteQuery(string sqlCommand, SqlParameter[] parameters) { Record(parameters); return ExecuteQuery(sqlCommand); }
+    private void Record(SqlParameter[] parameters) { Parameters.AddRange(parameters.Select(p => p.ParameterName + "=" + p.Value)); }
 
     public static DataTable Rows(string column, params object[] values)
     {

@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Globalization;
 using SQLTableAudit.Library.Database;
-using SQLTableAudit.Library.Helpers;
 using SQLTableAudit.Library.Tables;
 
 namespace SQLTableAudit.Library.AuditTable
 {
     /// <summary>
-    /// Reads and purges the audit table of one database. Values go into the SQL texts as literals
-    /// escaped by SqlCleaner; a query's where clause goes in as the query gives it.
+    /// Reads and purges the audit table of one database. Values go in as parameters; a query's
+    /// where clause goes into the SQL text as the query gives it.
     /// </summary>
     public partial class SqlAuditTableProvider
     {
@@ -76,7 +76,7 @@ namespace SQLTableAudit.Library.AuditTable
         /// </summary>
         public DataTable GetDataForOperation(string operationIdentifier, string dbTable)
         {
-            return ExecutionWrapper.ExecuteQuery(ForOperation(SQLResources.TableAuditSelectColumnData, operationIdentifier, dbTable));
+            return ExecutionWrapper.ExecuteQuery(SQLResources.TableAuditSelectColumnData, ForOperation(operationIdentifier, dbTable));
         }
 
         /// <summary>
@@ -84,14 +84,14 @@ namespace SQLTableAudit.Library.AuditTable
         /// </summary>
         public string GetSqlForOperation(string operationIdentifier, ITable dbTable)
         {
-            DataTable sql = ExecutionWrapper.ExecuteQuery(ForOperation(SQLResources.GetOperationSQL, operationIdentifier, dbTable.FullyQualifiedName));
+            DataTable sql = ExecutionWrapper.ExecuteQuery(SQLResources.GetOperationSQL, ForOperation(operationIdentifier, dbTable.FullyQualifiedName));
             return sql.Rows.Count == 0 ? string.Empty : sql.Rows[0][0].ToString();
         }
 
         public void ClearEventsForTable(ITable dbTable)
         {
-            ExecutionWrapper.ExecuteText(SQLResources.DeleteEventsForTable
-                .Replace("@tablename", SqlCleaner.GetCleanedClauseValue(dbTable.FullyQualifiedName)));
+            ExecutionWrapper.ExecuteTextWithParams(SQLResources.DeleteEventsForTable,
+                new[] { new SqlParameter("@TableName", dbTable.FullyQualifiedName) });
         }
 
         public void ClearAllOperations()
@@ -116,10 +116,9 @@ namespace SQLTableAudit.Library.AuditTable
             }
         }
 
-        private static string ForOperation(string sql, string operationIdentifier, string tableName)
+        private static SqlParameter[] ForOperation(string operationIdentifier, string tableName)
         {
-            return sql.Replace("@operationidentifier", SqlCleaner.GetCleanedClauseValue(operationIdentifier))
-                .Replace("@tablename", SqlCleaner.GetCleanedClauseValue(tableName));
+            return new[] { new SqlParameter("@OperationIdentifier", operationIdentifier), new SqlParameter("@TableName", tableName) };
         }
     }
 }

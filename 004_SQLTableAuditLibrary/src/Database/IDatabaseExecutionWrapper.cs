@@ -11,6 +11,11 @@ namespace SQLTableAudit.Library.Database
 
         DataTable ExecuteQuery(string sqlCommand);
 
+        /// <summary>
+        /// Values go in as parameters rather than being joined into the text.
+        /// </summary>
+        DataTable ExecuteQuery(string sqlCommand, System.Data.SqlClient.SqlParameter[] parameters);
+
         void ExecuteSp(string sqlCommand);
 
         void DropSp(string spName);

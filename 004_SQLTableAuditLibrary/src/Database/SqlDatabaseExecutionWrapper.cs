@@ -56,6 +56,24 @@ namespace SQLTableAudit.Library.Database
         }
 
         /// <summary>
+        /// Like ExecuteQuery, with the parameters added in array order.
+        /// </summary>
+        public DataTable ExecuteQuery(string sqlCommand, SqlParameter[] parameters)
+        {
+            ReplaceHeader(ref sqlCommand);
+            using (var conn = new SqlConnection(_connectionString))
+            {
+                var cmd = new SqlCommand(sqlCommand, conn);
+                cmd.Parameters.AddRange(parameters);
+                var da = new SqlDataAdapter(cmd);
+                conn.Open();
+                var ds = new DataSet();
+                da.Fill(ds);
+                return ds.Tables[0];
+            }
+        }
+
+        /// <summary>
         /// timeoutSeconds goes straight to CommandTimeout, where zero means no limit in ADO.NET.
         /// </summary>
         public DataTable ExecuteQueryWithTimeout(string sqlCommand, int timeoutSeconds)
