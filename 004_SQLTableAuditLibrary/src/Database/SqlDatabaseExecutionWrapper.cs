@@ -43,20 +43,12 @@ namespace SQLTableAudit.Library.Database
         /// </summary>
         public DataTable ExecuteQuery(string sqlCommand)
         {
-            ReplaceHeader(ref sqlCommand);
-            using (var conn = new SqlConnection(_connectionString))
-            {
-                var cmd = new SqlCommand(sqlCommand, conn);
-                var da = new SqlDataAdapter(cmd);
-                conn.Open();
-                var ds = new DataSet();
-                da.Fill(ds);
-                return ds.Tables[0];
-            }
+            return ExecuteQuery(sqlCommand, new SqlParameter[0]);
         }
 
         /// <summary>
-        /// Like ExecuteQuery, with the parameters added in array order.
+        /// The header is replaced and the parameters are added in array order; only the first
+        /// result set is returned.
         /// </summary>
         public DataTable ExecuteQuery(string sqlCommand, SqlParameter[] parameters)
         {
