@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using SQLTableAudit.Library;
 using SQLTableAudit.Library.Database;
 using SQLTableAudit.Library.Server;
@@ -30,6 +31,20 @@ public class DatabaseConnectionManagerTests
         Assert.Equal("SalesTable", sales.Tables[0].Name);
         Assert.Same(sales, _changes[0].Database);
         Assert.Same(_manager.Databases, _changes[0].ManagedDataBases);
+    }
+
+    [Fact]
+    public void ASqlLoginReachesTheDatabasesConnectionStringWhole()
+    {
+        var server = SqlServerInfo.FromServerName("db01", "SQLEXPRESS");
+        var database = new SqlDatabase(server, "Sales", new SqlAuthentication("audit;user", "pa;ss=wo'rd"));
+
+        var connection = new SqlConnectionStringBuilder(database.ConnectionString);
+
+        Assert.Equal(@"db01\SQLEXPRESS", connection.DataSource);
+        Assert.Equal("Sales", connection.InitialCatalog);
+        Assert.Equal("audit;user", connection.UserID);
+        Assert.Equal("pa;ss=wo'rd", connection.Password);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;
 
 namespace SQLTableAudit.Library.Server
@@ -17,12 +18,11 @@ namespace SQLTableAudit.Library.Server
         }
 
         /// <summary>
-        /// Values are put in unescaped, so a ';' or '=' in the name or password changes the
-        /// connection string.
+        /// The builder quotes a name or password that holds a ';', '=' or quote, so it stays one value.
         /// </summary>
         public string GetConnectionStringAuthenticationSection()
         {
-            return string.Format("user id={0};password={1}", _userName, _password);
+            return new SqlConnectionStringBuilder { UserID = _userName, Password = _password }.ConnectionString;
         }
 
         public string UserName
