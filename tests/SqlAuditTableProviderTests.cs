@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using SQLTableAudit.Library;
@@ -70,6 +71,8 @@ public class SqlAuditTableProviderTests
 
         Assert.Equal(new[] { "DELETE FROM [dbo].[SQLTableAudit] WHERE [TableName] = @TableName", "DELETE FROM [dbo].[SQLTableAudit]" }, _wrapper.Sent);
         Assert.Equal(new[] { "@TableName=dbo.O'Rders" }, _wrapper.Parameters);
+        // A purge that cannot reach its database fails rather than passing for done.
+        Assert.Throws<InvalidOperationException>(() => new SqlAuditTableProvider("").ClearEventsForTable(Sql.Table("dbo", "Orders")));
     }
 
     [Fact]

@@ -143,28 +143,23 @@ namespace SQLTableAudit.Library.Database
         }
 
         /// <summary>
-        /// Exceptions are swallowed, so a caller cannot tell whether the statement ran; parameters
-        /// are added in array order.
+        /// Parameters are added in array order; a failure reaches the caller.
         /// </summary>
         public void ExecuteTextWithParams(string text, SqlParameter[] parameters)
         {
-            try
+            using (var conn = new SqlConnection(_connectionString))
             {
-                using (var conn = new SqlConnection(_connectionString))
+                var cmd = new SqlCommand(text, conn);
+                var query = cmd.CommandText;
+                ReplaceHeader(ref query);
+                cmd.CommandText = query;
+                foreach (var param in parameters)
                 {
-                    var cmd = new SqlCommand(text, conn);
-                    var query = cmd.CommandText;
-                    ReplaceHeader(ref query);
-                    cmd.CommandText = query;
-                    foreach (var param in parameters)
-                    {
-                        cmd.Parameters.Add(param);
-                    }
-                    conn.Open();
-                    cmd.ExecuteNonQuery();
-                }                
+                    cmd.Parameters.Add(param);
+                }
+                conn.Open();
+                cmd.ExecuteNonQuery();
             }
-            catch (Exception){}
         }
 
         /// <summary>
