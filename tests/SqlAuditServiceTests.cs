@@ -28,8 +28,9 @@ public class SqlAuditServiceTests
         var result = Service().CreateTableCopy(null, TableCopyMode.ALL_DATA, Copy(), _orders);
 
         var sql = _wrapper.Sent.Single();
-        Assert.Contains("QUOTENAME(N'sales') + N'.' + QUOTENAME(N'Orders')", sql);
-        Assert.Contains("INTO ' + QUOTENAME(N'dbo') + N'.' + QUOTENAME(N'##copy')", sql);
+        Assert.Contains("FROM ' + QUOTENAME(@SchemaName) + N'.' + QUOTENAME(@TableName)", sql);
+        Assert.Contains("INTO ' + QUOTENAME(@DestinationSchemaName) + N'.' + QUOTENAME(@DestinationTableName)", sql);
+        Assert.Equal(new[] { "@TableName=Orders", "@SchemaName=sales", "@DestinationTableName=##copy", "@DestinationSchemaName=dbo", "@IdentityColumn=OrderId" }, _wrapper.Parameters);
         Assert.Contains("NOT IN (" + ConstantsSQL.NonAuditingTableDataTypesSqlString() + ")", sql);
         Assert.DoesNotContain("WHERE ' +", sql);
         Assert.Equal("[dbo].[##copy]", result.NewTableName);
@@ -46,7 +47,7 @@ public class SqlAuditServiceTests
         var sql = _wrapper.Sent.Single();
         Assert.Contains("INSERT INTO #keys ([tableident])\n" + query.PrimaryKeySelect() + ";", sql.Replace("\r", ""));
         Assert.Contains("WHERE [TableName] = N'sales.Orders' AND [DtgmUser] = N'o''brien'", sql);
-        Assert.Contains("QUOTENAME(N'OrderId') + N' IN (SELECT [tableident] FROM #keys)'", sql);
+        Assert.Contains("QUOTENAME(@IdentityColumn) + N' IN (SELECT [tableident] FROM #keys)'", sql);
         Sql.AssertParses(sql);
     }
 
@@ -54,18 +55,19 @@ public class SqlAuditServiceTests
     public void TheOtherScriptsCarryTheTableNamesAndTypes()
     {
         var service = Service();
+        var orders = Sql.Table("sales", "O'Rders");
         _wrapper.Answer = sql => RecordingWrapper.Rows("ColumnName", "Picture");
 
-        var unauditable = service.GetColumnsThatCannotBeAudited(_orders);
-        service.AddMissingColumnsToTargetTable("##copy", "dbo", _orders);
-        service.AddIdentityColumnToTable(_orders, true, "RowId");
+        var unauditable = service.GetColumnsThatCannotBeAudited(orders);
+        service.AddMissingColumnsToTargetTable("##copy", "dbo", orders);
+        service.AddIdentityColumnToTable(orders, true, "RowId");
 
         Assert.Equal("Picture", unauditable.Rows[0][0]);
-        Assert.Contains("QUOTENAME(N'sales') + N'.' + QUOTENAME(N'Orders')) AND TYPE_NAME(", _wrapper.Sent[0].Replace("\n", " ").Replace("    ", ""));
+        Assert.Contains("QUOTENAME(@SchemaName) + N'.' + QUOTENAME(@TableName)) AND TYPE_NAME(", _wrapper.Sent[0].Replace("\n", " ").Replace("    ", ""));
         Assert.Contains("IN (" + ConstantsSQL.NonAuditingTableDataTypesSqlString() + ")", _wrapper.Sent[0]);
-        Assert.Contains("SET @destination = QUOTENAME(N'dbo') + N'.' + QUOTENAME(N'##copy');", _wrapper.Sent[1]);
-        Assert.Contains("LEFT(N'##copy', 1) = N'#' THEN N'tempdb..'", _wrapper.Sent[1]);
-        Assert.Contains("ALTER TABLE [sales].[Orders] ADD [RowId] BIGINT IDENTITY(1, 1) NOT NULL;", _wrapper.Sent[2]);
+        Assert.Contains("LEFT(@DestinationTableName, 1) = N'#' THEN N'tempdb..'", _wrapper.Sent[1]);
+        Assert.Equal(new[] { "@TableName=O'Rders", "@SchemaName=sales", "@TableName=O'Rders", "@SchemaName=sales", "@DestinationTableName=##copy", "@DestinationSchemaName=dbo" }, _wrapper.Parameters);
+        Assert.Contains("ALTER TABLE [sales].[O'Rders] ADD [RowId] BIGINT IDENTITY(1, 1) NOT NULL;", _wrapper.Sent[2]);
         _wrapper.Sent.ForEach(Sql.AssertParses);
     }
 
@@ -83,7 +85,8 @@ public class SqlAuditServiceTests
 
         Assert.True(result.HasInsertTrigger && result.IsAudited);
         Assert.False(result.HasDeleteTrigger || result.HasUpdateTrigger);
-        Assert.Contains("QUOTENAME(N'sales') + N'.' + QUOTENAME(N'Orders')", _wrapper.Sent[0]);
+        Assert.Contains("QUOTENAME(@SchemaName) + N'.' + QUOTENAME(@TableName)", _wrapper.Sent[0]);
+        Assert.Equal(new[] { "@TableName=Orders", "@SchemaName=sales" }, _wrapper.Parameters);
     }
 
     [Fact]

@@ -38,17 +38,8 @@ public class SqlTextTests
             .Replace("@operationidentifier", Guid.NewGuid().ToString())
             .Replace("@fulltablename", "[dbo].[##copy]")
             .Replace("@identitycolumnname", "Id")
-            .Replace("@identitycolumn", "Id")
             .Replace("@isbigint", "BIGINT");
-        foreach (var name in new[] { "@tablename", "@tableName", "@srctable", "@destable", "@destinationtablename" })
-        {
-            sql = sql.Replace(name, "Orders");
-        }
-        foreach (var schema in new[] { "@schemaname", "@schemaName", "@tableschema", "@srcschema", "@desschema", "@desitnationtableschema" })
-        {
-            sql = sql.Replace(schema, "dbo");
-        }
-        return sql;
+        return sql.Replace("@tablename", "Orders").Replace("@schemaname", "dbo");
     }
 
     [Fact]

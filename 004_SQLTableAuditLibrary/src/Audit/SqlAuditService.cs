@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using SQLTableAudit.Library.AuditTable;
 using SQLTableAudit.Library.Database;
 using System;
+using System.Linq;
 using SQLTableAudit.Core;
 using SQLTableAudit.Library.Rewinding;
 using SQLTableAudit.Library.Tables;
@@ -80,8 +81,7 @@ namespace SQLTableAudit.Library.Audit
 		public TableAuditDetails GetAuditDetails(ITable table)
 		{
 			DataTable result =
-				_databaseExecutionWrapper.ExecuteQuery(
-					SQLResources.GetSingleTableDetails.Replace("@tablename", table.Name).Replace("@schemaname", table.Schema));
+				_databaseExecutionWrapper.ExecuteQuery(SQLResources.GetSingleTableDetails, SqlTableService.ForTable(table));
 			TableAuditDetails details = new TableAuditDetails()
 								{
 									HasDeleteTrigger = !string.IsNullOrEmpty(result.Rows[0]["DeleteTrigger"].ToString()),
@@ -125,22 +125,22 @@ namespace SQLTableAudit.Library.Audit
 		{
 			string sqlscript = mode == TableCopyMode.ALL_DATA ? SQLResources.CopyTableAllData : SQLResources.CopyTableAffectedData;
 
-			sqlscript = sqlscript.Replace("@srctable", targetTable.Name);
-			sqlscript = sqlscript.Replace("@srcschema", targetTable.Schema);
-			sqlscript = sqlscript.Replace("@desschema", destinationTable.Schema);
-			sqlscript = sqlscript.Replace("@destable", destinationTable.Name);
+			// The table and column names go in as parameters.
+			var parameters = SqlTableService.ForTable(targetTable).Concat(new[] {
+				new SqlParameter("@DestinationTableName", destinationTable.Name),
+				new SqlParameter("@DestinationSchemaName", destinationTable.Schema),
+				new SqlParameter("@IdentityColumn", (object)targetTable.IdentityColumnName ?? DBNull.Value) }).ToArray();
 			sqlscript = sqlscript.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString());
 
 			if (mode == TableCopyMode.AFFECTED_DATA)
 			{
 				// The key select carries the user's filter values, so it goes in last.
-				sqlscript = sqlscript.Replace("@identitycolumn", targetTable.IdentityColumnName)
-					.Replace("@primarykeyselect", auditTableSelect.PrimaryKeySelect());
+				sqlscript = sqlscript.Replace("@primarykeyselect", auditTableSelect.PrimaryKeySelect());
 			}
 
 			TableCopyResult result = new TableCopyResult();
 
-			_databaseExecutionWrapper.ExecuteText(sqlscript);
+			_databaseExecutionWrapper.ExecuteTextWithParams(sqlscript, parameters);
 
 			result.IsSuccess = true;
 			result.OriginalTable = targetTable;
@@ -151,20 +151,18 @@ namespace SQLTableAudit.Library.Audit
 
 		public void AddMissingColumnsToTargetTable(string targetTableName, string targetTableSchema, ITable auditedTable)
 		{
-			_databaseExecutionWrapper.ExecuteText(
-				SQLResources.AddMissingColumnsToTargetTable
-				.Replace("@tableschema", auditedTable.Schema)
-				.Replace("@tablename", auditedTable.Name)
-				.Replace("@destinationtablename", targetTableName)
-				.Replace("@desitnationtableschema", targetTableSchema)
+			_databaseExecutionWrapper.ExecuteTextWithParams(
+				SQLResources.AddMissingColumnsToTargetTable,
+				SqlTableService.ForTable(auditedTable).Concat(new[] {
+					new SqlParameter("@DestinationTableName", targetTableName),
+					new SqlParameter("@DestinationSchemaName", targetTableSchema) }).ToArray()
 				);
 		}
 
 		public DataTable GetColumnsThatCannotBeAudited(ITable table)
 		{
-			return _databaseExecutionWrapper.ExecuteQuery(SQLResources.GetColumnsThatCannotBeAuditedOnTable.Replace("@tablename", table.Name)
-				.Replace("@tableschema", table.Schema)
-				.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString()));
+			return _databaseExecutionWrapper.ExecuteQuery(SQLResources.GetColumnsThatCannotBeAuditedOnTable
+				.Replace("@datatypenoncopyable", ConstantsSQL.NonAuditingTableDataTypesSqlString()), SqlTableService.ForTable(table));
 		}
 
 		public void RemoveTempTable(string fqTempTableName)

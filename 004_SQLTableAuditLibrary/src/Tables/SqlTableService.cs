@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using SQLTableAudit.Library.Database;
 
@@ -38,11 +39,8 @@ namespace SQLTableAudit.Library.Tables
             var dbWrapper = new SqlDatabaseExecutionWrapper(db.ConnectionString);
             string sql = SQLResources.GetColumnsForTable;
 
-            // Table and schema names are pasted into the SQL text as they are.
-            sql = sql.Replace("@tableName", table.Name)
-                .Replace("@schemaName", table.Schema);
-
-            DataTable dataTable = dbWrapper.ExecuteQuery(sql);
+            // Table and schema names go in as parameters.
+            DataTable dataTable = dbWrapper.ExecuteQuery(sql, ForTable(table));
 
             var columns = new List<Column>();
             foreach (DataRow dr in dataTable.Rows.Cast<DataRow>().ToList())
@@ -52,6 +50,14 @@ namespace SQLTableAudit.Library.Tables
             }
 
             return columns;
+        }
+
+        /// <summary>
+        /// The table's name and schema as the @TableName and @SchemaName parameters of a query.
+        /// </summary>
+        internal static SqlParameter[] ForTable(ITable table)
+        {
+            return new[] { new SqlParameter("@TableName", table.Name), new SqlParameter("@SchemaName", table.Schema) };
         }
 
         public struct TempTable
