@@ -103,8 +103,7 @@ namespace SQLTableAudit.Library.Database
         }
 
         /// <summary>
-        /// The schema argument is not used here, so this behaves like the one-argument overload;
-        /// the header is replaced before the name is put in.
+        /// Looks for the object in the given schema; the header is replaced before the name is put in.
         /// </summary>
         public bool ObjectExists(string objectName, string schema)
         {
@@ -113,7 +112,7 @@ namespace SQLTableAudit.Library.Database
 
             using (var conn = new SqlConnection(_connectionString))
             {
-                query = query.Replace(SQLResources.ObjectNameReplace, objectName);
+                query = query.Replace(SQLResources.ObjectNameReplace, schema + "." + objectName);
                 var cmd = new SqlCommand(query, conn);
                 cmd.CommandType = CommandType.Text;
                 conn.Open();
