@@ -168,10 +168,12 @@ namespace SQLTableAudit.Library.Server
             }
             try
             {
-                var ping = new Ping();
-                // Ping takes milliseconds, so 5 seconds becomes 5000.
-                var reply = ping.Send(pingUrl, timeoutSeconds * 1000);
-                return reply.Status == IPStatus.Success;
+                using (var ping = new Ping())
+                {
+                    // Ping takes milliseconds, so 5 seconds becomes 5000.
+                    var reply = ping.Send(pingUrl, timeoutSeconds * 1000);
+                    return reply.Status == IPStatus.Success;
+                }
             }
             catch (Exception)
             {
