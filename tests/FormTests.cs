@@ -81,7 +81,7 @@ public class FormTests
             form.Show();
             var name = Ui.Field<TextBox>(form, "columnNameText");
 
-            Assert.Equal("Id2", name.Text);
+            Assert.Equal("Id3", name.Text);
             Assert.Equal(Color.White, name.BackColor);
             foreach (var invalid in new[] { "", "2nd", "Row Id", "Row-Id", new string('a', 129) })
             {

@@ -100,9 +100,9 @@ public sealed class TableAuditForm : BaseForm
         var columnName = Settings.Default.IdentityColumnName;
         var i = 1;
         // The suffix is always added to the base setting, not to the last candidate. If "Id" and
-        // "Id1" exist, "Id2" is proposed. The comparison is case-sensitive, so "ID" does not block
-        // "Id".
-        while (columnList.Any(c => c.Name.Equals(columnName)))
+        // "Id1" exist, "Id2" is proposed. The comparison ignores case, as the database does, so
+        // "ID" blocks "Id".
+        while (columnList.Any(c => c.Name.Equals(columnName, StringComparison.OrdinalIgnoreCase)))
         {
             columnName = Settings.Default.IdentityColumnName + i.ToString(CultureInfo.InvariantCulture);
             i++;
@@ -156,8 +156,10 @@ public sealed class TableAuditForm : BaseForm
         this.ShowMarquee();
 
         // The change runs on a thread-pool thread so the dialog keeps repainting during a slow
-        // ALTER.
-        var task = new Task(this.AddIdentityColumnToTable);
+        // ALTER. The inputs are read here, on the thread that owns them.
+        var isBigint = this.ascendingRadio.Checked;
+        var columnName = this.columnNameText.Text;
+        var task = new Task(() => this.AddIdentityColumnToTable(isBigint, columnName));
         task.Start();
     }
 
@@ -200,15 +202,15 @@ public sealed class TableAuditForm : BaseForm
     /// <summary>
     ///     Adds the identity column to table.
     /// </summary>
-    private void AddIdentityColumnToTable()
+    private void AddIdentityColumnToTable(bool isBigint, string columnName)
     {
-        // Uses the connection string of the database shown in the dialog.
-        IAuditService auditService = new SqlAuditService(this.database.ConnectionString);
-
         try
         {
+            // Uses the connection string of the database shown in the dialog.
+            IAuditService auditService = new SqlAuditService(this.database.ConnectionString);
+
             auditService.AddIdentityColumnToTable(this.table,
-                this.ascendingRadio.Checked, this.columnNameText.Text);
+                isBigint, columnName);
 
             // Work after the task must be marshalled back to the UI thread. Controls may only be
             // touched on the thread that created them.
