@@ -116,10 +116,7 @@ public sealed partial class TableAuditView
         _source = rowOperation[StringResources.aic(1211884285)].ToString();
         _table = auditedTable;
         _retrieved = DateTime.Now;
-        if (_audit_details == null || _audit_details.IsCompleted)
-        {
-            _audit_details = TaskRunner.Run<DataTable>(this, context.rr, this.AuditDetailsSucceeded);
-        }
+        _audit_details = TaskRunner.Run<DataTable>(this, context.rr, this.AuditDetailsSucceeded);
 
         if (Convert.ToBoolean(rowOperation[StringResources.aic(1211884106)]))
         {
@@ -129,10 +126,7 @@ public sealed partial class TableAuditView
             }
 
             this.tbxChanges.Text = MessageResources.ago();
-            if (_audit_changes == null || _audit_changes.IsCompleted)
-            {
-                _audit_changes = TaskRunner.Run<string>(this, context.ajv, this.AuditChangesSucceeded);
-            }
+            _audit_changes = TaskRunner.Run<string>(this, context.ajv, this.AuditChangesSucceeded);
         }
         else
         {
@@ -184,6 +178,12 @@ public sealed partial class TableAuditView
 
     private void AuditDetailsSucceeded(System.Threading.Tasks.Task<DataTable> task)
     {
+        // A later operation's load has replaced this one.
+        if (task != _audit_details)
+        {
+            return;
+        }
+
         if (task.IsFaulted)
         {
             if (task.Exception != null)
@@ -209,6 +209,12 @@ public sealed partial class TableAuditView
 
     private void AuditChangesSucceeded(System.Threading.Tasks.Task<string> task)
     {
+        // A later operation's load has replaced this one.
+        if (task != _audit_changes)
+        {
+            return;
+        }
+
         if (task.IsFaulted)
         {
             if (task.Exception != null)
