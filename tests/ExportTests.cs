@@ -9,7 +9,7 @@ using Xunit;
 public class ExportTests
 {
     [Fact]
-    public void CsvExportQuotesQuotesAndCommasAndLeavesDbNullEmpty()
+    public void CsvExportQuotesQuotesCommasAndLineBreaksAndLeavesDbNullEmpty()
     {
         var table = new DataTable();
         table.Columns.Add("Name");
@@ -17,11 +17,12 @@ public class ExportTests
         table.Columns.Add("Amount", typeof(int));
         table.Rows.Add("a\"b", "x,y", 5);
         table.Rows.Add("plain", DBNull.Value, DBNull.Value);
+        table.Rows.Add("two\nlines", "x", 1);
         var file = Path.GetTempFileName();
 
         ExporterFactory.GetExporter(ExportFormat.CSV, file).WriteData(table);
 
-        Assert.Equal(new[] { "Name,\"Note, with comma\",Amount", "\"a\"\"b\",\"x,y\",5", "plain,," }, File.ReadAllLines(file));
+        Assert.Equal(new[] { "Name,\"Note, with comma\",Amount", "\"a\"\"b\",\"x,y\",5", "plain,,", "\"two", "lines\",x,1" }, File.ReadAllLines(file));
     }
 
     [Fact]

@@ -24,9 +24,9 @@ namespace SQLTableAudit.Export
                 for (var i = 0; i < columnCount; i ++)
                 {
                     var columnValue = data.Columns[i].ToString();
-                    // Fields containing a quote or comma are quoted and inner quotes doubled, e.g.
-                    // a"b,c becomes "a""b,c".
-                    if (columnValue.IndexOfAny(new[] { '"', ',' }) > -1)
+                    // Fields containing a quote, comma or line break are quoted and inner quotes
+                    // doubled, e.g. a"b,c becomes "a""b,c".
+                    if (columnValue.IndexOfAny(new[] { '"', ',', '\r', '\n' }) > -1)
                         columnValue = string.Format("\"{0}\"", columnValue.Replace("\"", "\"\""));
                     ssw.Write(columnValue);
                     // Separators go only between fields, so there is no trailing comma.
@@ -46,7 +46,7 @@ namespace SQLTableAudit.Export
                         if (!Convert.IsDBNull(row[i]))
                         {
                             var columnValue = row[i].ToString();
-                            if (columnValue.IndexOfAny(new[] { '"', ',' }) > -1)
+                            if (columnValue.IndexOfAny(new[] { '"', ',', '\r', '\n' }) > -1)
                                 columnValue = string.Format("\"{0}\"", columnValue.Replace("\"", "\"\""));
                             ssw.Write(columnValue);
                         }
