@@ -6,18 +6,18 @@ namespace SQLTableAudit.Export
 {
     public class CSVExporter : IExporter
     {
-        private readonly string bb;
+        private readonly string _filename;
 
         public CSVExporter(string filename)
         {
-            this.bb = filename;
+            this._filename = filename;
         }
 
         public void WriteData(DataTable data)
         {
             // File.Create overwrites any existing file at this path.
-            using (var fs = File.Create(bb))
-            using (var ssw = new StreamWriter(fs))
+            using (var fs = File.Create(_filename))
+            using (var writer = new StreamWriter(fs))
             {
                 var columnCount = data.Columns.Count;
 
@@ -28,14 +28,14 @@ namespace SQLTableAudit.Export
                     // doubled, e.g. a"b,c becomes "a""b,c".
                     if (columnValue.IndexOfAny(new[] { '"', ',', '\r', '\n' }) > -1)
                         columnValue = string.Format("\"{0}\"", columnValue.Replace("\"", "\"\""));
-                    ssw.Write(columnValue);
+                    writer.Write(columnValue);
                     // Separators go only between fields, so there is no trailing comma.
                     if (i < columnCount - 1)
                     {
-                        ssw.Write(",");
+                        writer.Write(",");
                     }
                 }
-                ssw.Write(ssw.NewLine);
+                writer.Write(writer.NewLine);
 
                 foreach (DataRow row in data.Rows)
                 {
@@ -48,14 +48,14 @@ namespace SQLTableAudit.Export
                             var columnValue = row[i].ToString();
                             if (columnValue.IndexOfAny(new[] { '"', ',', '\r', '\n' }) > -1)
                                 columnValue = string.Format("\"{0}\"", columnValue.Replace("\"", "\"\""));
-                            ssw.Write(columnValue);
+                            writer.Write(columnValue);
                         }
                         if (i < columnCount - 1)
                         {
-                            ssw.Write(",");
+                            writer.Write(",");
                         }
                     }
-                    ssw.Write(ssw.NewLine);
+                    writer.Write(writer.NewLine);
                 }
             }
         }

@@ -8,11 +8,11 @@ using SQLTableAudit.Export;
 /// </summary>
 internal sealed class ExcelExporter : IExporter
 {
-    private readonly string q;
+    private readonly string _filename;
 
     public ExcelExporter(string filename)
     {
-        this.q = filename;
+        this._filename = filename;
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ internal sealed class ExcelExporter : IExporter
                     }
                 }
             }
-            workbook.SaveAs(q);
+            workbook.SaveAs(_filename);
         }
     }
 }

@@ -5,24 +5,23 @@ namespace SQLTableAudit.Export
 {
     public class ScriptExporter : IExporter
     {
-        private readonly string bc;
+        private readonly string _filename;
 
         public ScriptExporter(string filename)
         {
-            this.bc = filename;
+            this._filename = filename;
         }
 
         public void WriteData(DataTable data)
         {
-            using (var fs = File.Create(bc))
-            using (var ssw = new StreamWriter(fs))
+            using (var fs = File.Create(_filename))
+            using (var writer = new StreamWriter(fs))
             {
                 foreach (DataRow row in data.Rows)
                 {
                     // Only the first column is written, one value per line. DBNull gives an empty
                     // line, and other columns are ignored.
-                    var rowcontent = row[0].ToString();
-                    ssw.WriteLine(rowcontent);
+                    writer.WriteLine(row[0].ToString());
                 }
             }
         }
