@@ -116,7 +116,7 @@ public sealed partial class TableAuditView
         _source = rowOperation[StringResources.aic(1211884285)].ToString();
         _table = auditedTable;
         _retrieved = DateTime.Now;
-        _audit_details = TaskRunner.Run<DataTable>(this, context.rr, this.AuditDetailsSucceeded);
+        _audit_details = TaskRunner.Run<DataTable>(this, context.GetDataForOperation, this.AuditDetailsSucceeded);
 
         if (Convert.ToBoolean(rowOperation[StringResources.aic(1211884106)]))
         {
@@ -126,7 +126,7 @@ public sealed partial class TableAuditView
             }
 
             this.tbxChanges.Text = MessageResources.ago();
-            _audit_changes = TaskRunner.Run<string>(this, context.ajv, this.AuditChangesSucceeded);
+            _audit_changes = TaskRunner.Run<string>(this, context.GetSqlForOperation, this.AuditChangesSucceeded);
         }
         else
         {

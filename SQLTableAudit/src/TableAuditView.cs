@@ -64,7 +64,7 @@ public sealed partial class TableAuditView : UserControl
         /// <summary>
         /// The changed columns of the operation being loaded: name, old value, new value.
         /// </summary>
-        public DataTable rr()
+        public DataTable GetDataForOperation()
         {
             return Provider.GetDataForOperation(_operationKey.ToString(), _table);
         }
@@ -72,7 +72,7 @@ public sealed partial class TableAuditView : UserControl
         /// <summary>
         /// The operation's logged SQL.
         /// </summary>
-        public string ajv()
+        public string GetSqlForOperation()
         {
             return Provider.GetSqlForOperation(_operationKey.ToString(), _table);
         }
