@@ -23,12 +23,12 @@ namespace SQLTableAudit.Library.AuditTable
 
         public IEnumerable<string> GetDistinctHostNames(IDatabase selectedTableDatabase, ITable selectedTable)
         {
-            return GetDistinctComputerNameColumn(null);
+            return GetDistinctHostNameColumn(null);
         }
 
         public IEnumerable<string> GetDistinctApplicationName(IDatabase selectedTableDatabase, ITable selectedTable)
         {
-            return GetDistinctHostNameColumn(null);
+            return GetDistinctApplicationNameColumn(null);
         }
 
         public IEnumerable<string> GetDistinctUserNames(IDatabase selectedTableDatabase, ITable selectedTable)
@@ -38,7 +38,7 @@ namespace SQLTableAudit.Library.AuditTable
 
         public IEnumerable<string> GetDistinctColumnNames(IDatabase selectedTableDatabase, ITable selectedTable)
         {
-            return GetDistinctEntityHostNameColumn(null);
+            return GetDistinctColumnNameColumn(null);
         }
 
         /// <summary>

@@ -13,15 +13,15 @@ namespace SQLTableAudit.Library.AuditTable
         /// An iterator, so the query runs only when the result is enumerated and runs again on each
         /// enumeration.
         /// </summary>
-        public IEnumerable<string> GetDistinctHostNameColumn(EnvironmentInfo environmentInfo)
+        public IEnumerable<string> GetDistinctApplicationNameColumn(EnvironmentInfo environmentInfo)
         {
-            DataTable hosts = ExecutionWrapper.ExecuteQuery(
+            DataTable applications = ExecutionWrapper.ExecuteQuery(
                 SQLResources.AuditTableGetDistinctApplicationName);
 
-            foreach (DataRow host in hosts.Rows)
+            foreach (DataRow row in applications.Rows)
             {
                 // Only the first column of each row is read.
-                yield return host[0].ToString();
+                yield return row[0].ToString();
             }
         }
 
@@ -29,14 +29,14 @@ namespace SQLTableAudit.Library.AuditTable
         /// Deferred like the other lookups, so a failing query throws at enumeration, not at the
         /// call.
         /// </summary>
-        public IEnumerable<string> GetDistinctEntityHostNameColumn(EnvironmentInfo environmentInfo)
+        public IEnumerable<string> GetDistinctColumnNameColumn(EnvironmentInfo environmentInfo)
         {
-            DataTable entryComputers = ExecutionWrapper.ExecuteQuery(
+            DataTable columns = ExecutionWrapper.ExecuteQuery(
                 SQLResources.AuditTableGetDistinctColumnName);
 
-            foreach (DataRow host in entryComputers.Rows)
+            foreach (DataRow row in columns.Rows)
             {
-                yield return host[0].ToString();
+                yield return row[0].ToString();
             }
         }
 
@@ -45,26 +45,26 @@ namespace SQLTableAudit.Library.AuditTable
         /// </summary>
         public IEnumerable<string> GetDistinctUserNameColumn(EnvironmentInfo environmentInfo)
         {
-            DataTable user = ExecutionWrapper.ExecuteQuery(
+            DataTable users = ExecutionWrapper.ExecuteQuery(
                 SQLResources.AuditTableGetDistinctUserName);
 
-            foreach (DataRow host in user.Rows)
+            foreach (DataRow row in users.Rows)
             {
-                yield return host[0].ToString();
+                yield return row[0].ToString();
             }
         }
 
         /// <summary>
         /// Returns one string per result row in the order the query gives.
         /// </summary>
-        public IEnumerable<string> GetDistinctComputerNameColumn(EnvironmentInfo environmentInfo)
+        public IEnumerable<string> GetDistinctHostNameColumn(EnvironmentInfo environmentInfo)
         {
-            DataTable entryComputers = ExecutionWrapper.ExecuteQuery(
+            DataTable hosts = ExecutionWrapper.ExecuteQuery(
                 SQLResources.AuditTableGetDistinctHostName);
 
-            foreach (DataRow host in entryComputers.Rows)
+            foreach (DataRow row in hosts.Rows)
             {
-                yield return host[0].ToString();
+                yield return row[0].ToString();
             }
         }
 
