@@ -120,32 +120,32 @@ namespace SQLTableAudit.Library.Server
             // A null database name makes the connection go to tempdb, so the database list can be
             // read without knowing any database on the server.
             IConnectionStringProvider csProvider = new SqlConnectionStringProvider(this, _Mode, null);
-            string sql = null;
+            string connectionString = null;
 
             if (timeout.HasValue)
             {
-                sql = csProvider.GetConnectionString(timeout.Value);
+                connectionString = csProvider.GetConnectionString(timeout.Value);
             }
             else
             {
-                sql = csProvider.GetConnectionString();
+                connectionString = csProvider.GetConnectionString();
             }
 
-            IDatabaseExecutionWrapper db = new SqlDatabaseExecutionWrapper(sql);
+            IDatabaseExecutionWrapper db = new SqlDatabaseExecutionWrapper(connectionString);
 
             var ret = new List<IDatabase>();
 
-            DataTable dr = null;
+            DataTable databases = null;
             if (timeout.HasValue)
             {
-                dr = db.ExecuteQueryWithTimeout(SQLResources.GetAllDatabases, timeout.Value);
+                databases = db.ExecuteQueryWithTimeout(SQLResources.GetAllDatabases, timeout.Value);
             }
             else
             {
-                dr = db.ExecuteQuery(SQLResources.GetAllDatabases);
+                databases = db.ExecuteQuery(SQLResources.GetAllDatabases);
             }
 
-            foreach (DataRow item in dr.Rows)
+            foreach (DataRow item in databases.Rows)
             {
                 ret.Add(new SqlDatabase(this, item["Name"].ToString(), _Mode));
             }

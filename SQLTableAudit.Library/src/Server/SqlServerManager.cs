@@ -32,13 +32,13 @@ namespace SQLTableAudit.Library.Server
             }
 
             var availableServers = new List<IServerInfo>();
-            DataTable asource = null;
+            DataTable dataSources = null;
 
             // Enumeration runs on a task so the caller can stop waiting. The task keeps running
             // after a timeout, and its result is then discarded.
             var task = Task.Factory.StartNew(() =>
             {
-                asource = System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources();
+                dataSources = System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources();
             }
             );
 
@@ -49,9 +49,9 @@ namespace SQLTableAudit.Library.Server
             {
                 return availableServers;
             }
-            foreach (var item in asource.Rows)
+            foreach (DataRow item in dataSources.Rows)
             {
-                availableServers.Add(new SqlServerInfo((DataRow)item));
+                availableServers.Add(new SqlServerInfo(item));
             }
 
             _AvailableServersCache = availableServers;
