@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using SQLTableAudit.Library.Database;
 using SQLTableAudit.Library.Server;
 
@@ -63,7 +64,7 @@ namespace SQLTableAudit.Library.DataBaseInstall.Other
                 throw new DataException(SQLResources.VersionStampFailureMsg);
             }
 
-            var version = int.Parse(System.Linq.Enumerable.First<DataRow>(System.Linq.Enumerable.Cast<DataRow>(dt.Rows))[SQLResources.VersionColumnName].ToString());
+            var version = int.Parse(dt.Rows.Cast<DataRow>().First()[SQLResources.VersionColumnName].ToString());
             return version;
         }
 

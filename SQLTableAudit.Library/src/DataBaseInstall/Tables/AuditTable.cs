@@ -1,4 +1,3 @@
-using System;
 using SQLTableAudit.Library.Database;
 using SQLTableAudit.Library.DbObjectTemplates;
 using SQLTableAudit.Library.Server;
@@ -44,14 +43,7 @@ namespace SQLTableAudit.Library.DataBaseInstall.Tables
         /// </summary>
         public override void UnInstall(IDatabaseExecutionWrapper wrapper)
         {
-            try
-            {
-                wrapper.ExecuteText(SQLResources.AuditTableDelete);
-            }
-            catch(Exception)
-            {
-                throw;
-            }
+            wrapper.ExecuteText(SQLResources.AuditTableDelete);
         }
 
         public override void SetVersion(IDatabaseExecutionWrapper wrapper)
