@@ -30,7 +30,7 @@ public sealed partial class TableAuditView
         this.SetupTextBox(operationType);
         this.SetupTextBox(operatedBy);
         this.SetupTextBox(operatingHost);
-        this.SetupTextBox(audittableCustomer);
+        this.SetupTextBox(operationSource);
         this.SetupTextBox(esdsTableName);
         this.SetupTextBox(stretchOffloadState);
     }
@@ -105,7 +105,7 @@ public sealed partial class TableAuditView
         this.operationType.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884391), rowOperation[StringResources.aic(1211884311)]);
         this.operatedBy.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884314), rowOperation[StringResources.aic(1211884343)]);
         this.operatingHost.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884326), rowOperation[StringResources.aic(1211884243)]);
-        this.audittableCustomer.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884227), rowOperation[StringResources.aic(1211884285)]);
+        this.operationSource.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884227), rowOperation[StringResources.aic(1211884285)]);
         this.esdsTableName.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884269), rowOperation[StringResources.aic(1211884189)]);
         this.stretchOffloadState.Text = String.Format(System.Globalization.CultureInfo.CurrentCulture, StringResources.aic(1211884175), rowOperation[StringResources.aic(1211884197)]);
 
@@ -139,7 +139,7 @@ public sealed partial class TableAuditView
     /// </summary>
     public void ResetView()
     {
-        foreach (var box in new[] { operationId, captureTime, operationType, operatedBy, operatingHost, audittableCustomer, esdsTableName, stretchOffloadState })
+        foreach (var box in new[] { operationId, captureTime, operationType, operatedBy, operatingHost, operationSource, esdsTableName, stretchOffloadState })
         {
             box.Text = MessageResources.agp();
         }
@@ -238,7 +238,7 @@ public sealed partial class TableAuditView
     private System.Windows.Forms.DataGridView dgvOperationDetails;
     private System.Windows.Forms.TableLayoutPanel tableLayoutPanel;
     private System.Windows.Forms.TextBox stretchOffloadState;
-    private System.Windows.Forms.TextBox audittableCustomer;
+    private System.Windows.Forms.TextBox operationSource;
     private System.Windows.Forms.TextBox captureTime;
     private System.Windows.Forms.TextBox operationType;
     private System.Windows.Forms.TextBox operatingHost;
@@ -280,7 +280,7 @@ public sealed partial class TableAuditView
         this.dgvOperationDetails = new System.Windows.Forms.DataGridView();
         this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
         this.stretchOffloadState = new System.Windows.Forms.TextBox();
-        this.audittableCustomer = new System.Windows.Forms.TextBox();
+        this.operationSource = new System.Windows.Forms.TextBox();
         this.captureTime = new System.Windows.Forms.TextBox();
         this.operationType = new System.Windows.Forms.TextBox();
         this.operatingHost = new System.Windows.Forms.TextBox();
@@ -368,7 +368,7 @@ public sealed partial class TableAuditView
         this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
         this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
         this.tableLayoutPanel.Controls.Add(this.stretchOffloadState, 0, 0);
-        this.tableLayoutPanel.Controls.Add(this.audittableCustomer, 0, 1);
+        this.tableLayoutPanel.Controls.Add(this.operationSource, 0, 1);
         this.tableLayoutPanel.Controls.Add(this.captureTime, 2, 0);
         this.tableLayoutPanel.Controls.Add(this.operationType, 1, 0);
         this.tableLayoutPanel.Controls.Add(this.operatingHost, 1, 1);
@@ -397,16 +397,16 @@ public sealed partial class TableAuditView
         this.stretchOffloadState.TabIndex = 14;
         this.stretchOffloadState.Text = StringResources.aic(1211885014);
         // 
-        // audittableCustomer
+        // operationSource
         // 
-        this.audittableCustomer.BackColor = System.Drawing.Color.White;
-        this.audittableCustomer.BorderStyle = System.Windows.Forms.BorderStyle.None;
-        this.audittableCustomer.Font = new System.Drawing.Font(StringResources.aic(1211883719), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.audittableCustomer.Location = new System.Drawing.Point(3, 23);
-        this.audittableCustomer.Name = StringResources.aic(1211885007);
-        this.audittableCustomer.Size = new System.Drawing.Size(96, 14);
-        this.audittableCustomer.TabIndex = 18;
-        this.audittableCustomer.Text = StringResources.aic(1211884227);
+        this.operationSource.BackColor = System.Drawing.Color.White;
+        this.operationSource.BorderStyle = System.Windows.Forms.BorderStyle.None;
+        this.operationSource.Font = new System.Drawing.Font(StringResources.aic(1211883719), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.operationSource.Location = new System.Drawing.Point(3, 23);
+        this.operationSource.Name = StringResources.aic(1211885007);
+        this.operationSource.Size = new System.Drawing.Size(96, 14);
+        this.operationSource.TabIndex = 18;
+        this.operationSource.Text = StringResources.aic(1211884227);
         // 
         // captureTime
         // 
